@@ -54,12 +54,12 @@ namespace PetHisLog
                 for (int i = 0; i < logList.Count; i++)
                 {
                     LogEntity logEntity = logList[i];
-                    StringBuilder strSql3 = new StringBuilder();
-                    strSql3.Append("INSERT INTO operate_log(");
-                    strSql3.Append("op_childobj,op_childproname,original_value,new_value,user_id,user_name,op_time,op_type,op_module,op_obj,op_objid,op_proname");
-                    strSql3.Append(") VALUES (");
-                    strSql3.Append("?op_childobj,?op_childproname,?original_value,?new_value,?user_id,?user_name,?op_time,?op_type,?op_module,?op_obj,?op_objid,?op_proname");
-                    strSql3.Append(") ");
+                    StringBuilder strSql = new StringBuilder();
+                    strSql.Append("INSERT INTO operate_log(");
+                    strSql.Append("op_childobj,op_childproname,original_value,new_value,user_id,user_name,op_time,op_type,op_module,op_obj,op_objid,op_proname");
+                    strSql.Append(") VALUES (");
+                    strSql.Append("?op_childobj,?op_childproname,?original_value,?new_value,?user_id,?user_name,?op_time,?op_type,?op_module,?op_obj,?op_objid,?op_proname");
+                    strSql.Append(") ");
 
                     List<DbParameter> sqlParams = new List<DbParameter>();
                     sqlParams.Add(MySqlDB.CreateParameter("?op_childobj", logEntity.op_childobj, System.Data.ParameterDirection.Input));
@@ -75,7 +75,7 @@ namespace PetHisLog
                     sqlParams.Add(MySqlDB.CreateParameter("?op_obj", logEntity.op_obj, System.Data.ParameterDirection.Input));
                     sqlParams.Add(MySqlDB.CreateParameter("?op_objid", logEntity.op_objid, System.Data.ParameterDirection.Input));
                     sqlParams.Add(MySqlDB.CreateParameter("?op_proname", logEntity.op_proname, System.Data.ParameterDirection.Input));
-                    KeyValuePair<string, DbParameter[]> pair = new KeyValuePair<string, DbParameter[]>(strSql3.ToString(), sqlParams.ToArray());
+                    KeyValuePair<string, DbParameter[]> pair = new KeyValuePair<string, DbParameter[]>(strSql.ToString(), sqlParams.ToArray());
                     list.Add(pair);
                 }
 
